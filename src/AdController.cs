@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class AdController : UnityEngine.MonoBehaviour
+{
+		public static void ShowAd()
+			{
+				MobclixFacade.ShowAd();
+			}
+		
+		public static void HideAd()
+			{
+				MobclixFacade.HideAd();
+			}
+		
+		public static bool SimpleAdsOnly()
+			{
+				return false;
+			}
+}

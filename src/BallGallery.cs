@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class BallGallery : MonoBehaviour  {
+
+
+	public void CheckGalleryUnlock(){
+	
+	}
+	
+}

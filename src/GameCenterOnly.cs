@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class GameCenterOnly : MonoBehaviour {
+
+	void OnEnable () {
+		updateObject();	
+	}
+	
+	void OnApplicationPause (bool pause) {
+		if(!pause){
+			updateObject();	
+		}
+	}
+	
+	void updateObject () {
+	}
+}

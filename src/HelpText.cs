@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class HelpText : MonoBehaviour {
+	
+	public SpriteText helpText;
+	
+	void Start () {
+	
+	}
+	
+}

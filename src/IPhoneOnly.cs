@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class IPhoneOnly : MonoBehaviour
+{
+	
+	void Awake ()
+	{
+		Destroy (gameObject);
+		
+	}
+}
