@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class LevelGallery : MonoBehaviour  {
+
+
+	public void CheckGalleryUnlock(){
+	
+	}
+	
+}
