@@ -29,14 +29,23 @@ static class Program
 		}
 
 		ScoreManager score = ScoreManager.instance;
+		bool[] scored = new bool[Scenes.Frames];
 		int pins = 0, strikes = 0;
 		while (!InGameHUD.instance.recapObj.activeSelf && Time.time < 120)
 		{
+			// The player tilts right before the fifth frame and back after it.
+			float z = BowlingBall.instance.transform.position.z;
+			Input.axes["Horizontal"] = z > 84 && z < 84.8f ? 1 : z > 96 && z < 96.8f ? -1 : 0;
 			Scenes.Run(Engine.frameStep);
-			if (score.scorePins == pins) continue;
-			Console.WriteLine("Frame " + (score.activeFrame + 1) + ": " + (score.scorePins - pins) / score.pinPoints + " pins" + (PinSet.strikeCount > strikes ? ", strike!" : "") + "  score " + score.GetScore());
-			pins = score.scorePins;
-			strikes = PinSet.strikeCount;
+			// A frame that has been scored has removed its trigger.
+			for (int f = 0; f < Scenes.Frames; f++)
+			{
+				if (scored[f] || GameObject.Find("Frame" + f).collider) continue;
+				scored[f] = true;
+				Console.WriteLine("Frame " + (f + 1) + ": " + (score.scorePins - pins) / score.pinPoints + " pins" + (PinSet.strikeCount > strikes ? ", strike!" : "") + "  score " + score.GetScore());
+				pins = score.scorePins;
+				strikes = PinSet.strikeCount;
+			}
 		}
 		Scenes.Run(0.1f);
 

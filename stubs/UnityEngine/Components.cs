@@ -42,7 +42,7 @@ namespace UnityEngine
 		public Collision(GameObject gameObject) { this.gameObject = gameObject; }
 	}
 
-	public class Texture : Object { public int width = 64, height = 64; }
+	public class Texture : Object { public int width = 64; }
 	public class Texture2D : Texture { }
 	public class Shader : Object { public static Shader Find(string name) { return new Shader { name = name }; } }
 
