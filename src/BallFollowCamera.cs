@@ -5,14 +5,24 @@ public class BallFollowCamera : MonoBehaviour {
 
 	public bool cameraActive = true;
 	public bool freezeCamera = false;
-	public Vector3 offset = new Vector3(0, 3, -6);
+
+	// The camera keeps the offset from the ball at which the level last placed it.
+	private Vector3 offset;
+	private bool following = false;
 
 	void Awake() {
 		if(!instance) instance = this;
 	}
 
 	void LateUpdate() {
-		if(cameraActive && !freezeCamera && BowlingBall.instance)
-			transform.position = BowlingBall.instance.transform.position + offset;
+		if(!cameraActive || freezeCamera || !BowlingBall.instance) {
+			following = false;
+			return;
+		}
+		Vector3 ballPos = BowlingBall.instance.transform.position;
+		if(!following)
+			offset = transform.position - ballPos;
+		following = true;
+		transform.position = ballPos + offset;
 	}
 }

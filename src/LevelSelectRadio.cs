@@ -77,6 +77,9 @@ public class LevelSelectRadio : MonoBehaviour {
 				{
 					coinLocked = true;
 					StartCoroutine(CoinRadio());
+					// OnEnable restored the saved choice before the lock was known.
+					if (radio.Value == true)
+						RadioUpdated();
 				}
 			}
 		}
