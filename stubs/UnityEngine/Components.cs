@@ -14,9 +14,7 @@ namespace UnityEngine
 		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
 		{
 			if (isKinematic) return;
-			if (mode == ForceMode.Force || mode == ForceMode.Impulse) force /= mass;
-			if (mode == ForceMode.Force || mode == ForceMode.Acceleration) force *= Engine.frameStep;
-			velocity += force;
+			velocity += mode == ForceMode.Force ? force / mass * Engine.frameStep : force;
 		}
 		public void Sleep() { velocity = Vector3.zero; }
 	}

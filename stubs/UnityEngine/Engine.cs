@@ -12,7 +12,7 @@ namespace UnityEngine
 	public static class Engine
 	{
 		public static float frameStep = 1f / 30;
-		public static int frame { get; private set; }
+		static int frame;
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<Object> doomed = new List<Object>();
 		internal static List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>();

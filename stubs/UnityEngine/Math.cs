@@ -138,9 +138,9 @@ namespace UnityEngine
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 	}
 
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
-	public enum WrapMode { Default, Once, Loop, PingPong, ClampForever, Clamp = 1 }
-	public enum CameraClearFlags { Skybox = 1, Color = 2, Depth = 3, Nothing = 4 }
+	public enum ForceMode { Force, VelocityChange }
+	public enum WrapMode { Default, Clamp }
+	public enum CameraClearFlags { Skybox, Color }
 	public enum RuntimePlatform { OSXPlayer, WindowsPlayer, IPhonePlayer = 8, Android = 11 }
 
 	public class HideInInspector : Attribute { }
