@@ -72,7 +72,7 @@ public static class Scenes
 		return Engine.Prefab(source.gameObject);
 	}
 
-	static T Trigger<T>(string name, float z, Vector3 size, float y = 0) where T : Component
+	public static T Trigger<T>(string name, float z, Vector3 size, float y = 0) where T : Component
 	{
 		T t = Make<T>(name, null, 0, y, z);
 		Collider c = t.gameObject.AddComponent<Collider>();

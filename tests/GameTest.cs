@@ -17,6 +17,9 @@ public abstract class GameTest
 	protected static T Find<T>(string name) where T : class { return GameObject.Find(name).GetComponent<T>(); }
 	protected static void Tap(string name) { Find<AutoSpriteControlBase>(name).Tap(); }
 	protected static string Text(string name) { return Find<SpriteText>(name).Text; }
+	protected static void Near(Vector3 expected, Vector3 actual) { Assert.True(Vector3.Distance(expected, actual) < 0.01f, expected + " != " + actual); }
+	// What the physics sends when the ball enters or leaves c's trigger.
+	protected static void Send(Component c, string message) { c.SendMessage(message, BowlingBall.instance.collider); }
 
 	// Loads the level and runs it past the countdown, so the ball is live.
 	protected static void StartLevel()

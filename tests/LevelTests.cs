@@ -7,10 +7,8 @@ public class LevelTests : GameTest
 {
 	static Rigidbody Ball { get { return BowlingBall.instance.rigidbody; } }
 	static bool Shown { get { return BowlingBall.instance.GetComponentInChildren<BallMesh>().renderer.enabled; } }
-	static void Near(Vector3 expected, Vector3 actual) { Assert.True(Vector3.Distance(expected, actual) < 0.01f, expected + " != " + actual); }
 	static void Until(System.Func<bool> done) { for (int i = 0; i < 300 && !done(); i++) Scenes.Run(Engine.frameStep); }
 	static bool Playing(string name) { GameObject go = GameObject.Find(name); return go && go.audio.isPlaying; }
-	static void Hit(Component c, string message) { c.SendMessage(message, BowlingBall.instance.collider); }
 
 	// Loads the level and runs the countdown until the ball is live at the start of the track.
 	static void Play()
@@ -22,13 +20,7 @@ public class LevelTests : GameTest
 	static T Trigger<T>(string name, float z) where T : Component
 	{
 		T t = null;
-		Engine.Build(() =>
-		{
-			t = Scenes.Make<T>(name, null, 0, 0.5f, z);
-			Collider c = t.gameObject.AddComponent<Collider>();
-			c.isTrigger = true;
-			c.size = new Vector3(20, 2, 1);
-		});
+		Engine.Build(() => t = Scenes.Trigger<T>(name, z, new Vector3(20, 2, 1), 0.5f));
 		return t;
 	}
 
@@ -187,7 +179,7 @@ public class LevelTests : GameTest
 	{
 		Play();
 		GameObject copter = Scenes.Obj("Copter", AttachmentRoot.instance);
-		Hit(Trigger<WaterTrigger>("Water", 30), "OnTriggerEnter");
+		Send(Trigger<WaterTrigger>("Water", 30), "OnTriggerEnter");
 		Engine.Step();
 		GameObject splash = GameObject.Find("Splash");
 		Assert.True(splash.audio.isPlaying);
@@ -216,8 +208,8 @@ public class LevelTests : GameTest
 			}
 		});
 		// the ball leaving the second frame makes section 2 current
-		Hit(Find<PinSet>("Frame1"), "OnTriggerExit");
-		Hit(Trigger<DeathTrigger>("Death", 100), "OnTriggerEnter");
+		Send(Find<PinSet>("Frame1"), "OnTriggerExit");
+		Send(Trigger<DeathTrigger>("Death", 100), "OnTriggerEnter");
 		Until(() => Shown);
 		Assert.Null(GameObject.Find("Section1"));
 		Assert.NotNull(GameObject.Find("Section2"));
@@ -282,7 +274,7 @@ public class LevelTests : GameTest
 		});
 		Engine.Step();
 		Assert.Equal("Level1 : 0", name.text);
-		Hit(Find<PinSet>("Frame2"), "OnTriggerExit");
+		Send(Find<PinSet>("Frame2"), "OnTriggerExit");
 		Engine.Run(1);
 		Assert.Equal("Level1 : 3", name.text);
 		Assert.Equal("30.00", rate.text);

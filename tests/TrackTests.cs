@@ -5,8 +5,6 @@ using Xunit;
 public class TrackTests : GameTest
 {
 	static BowlingBall Ball { get { return BowlingBall.instance; } }
-	static void Send(Component c, string message) { c.SendMessage(message, Ball.collider); }
-	static void Near(Vector3 expected, Vector3 actual) { Assert.True(Vector3.Distance(expected, actual) < 0.01f, expected + " != " + actual); }
 
 	// The level past its countdown without the host physics: nothing is hit unless a test sends it.
 	static void Load()
@@ -45,11 +43,8 @@ public class TrackTests : GameTest
 		{
 			rail = Scenes.Make<RailSpline>("Rail");
 			for (int n = 0; n < 3; n++) Scenes.Obj("Node" + n, rail, 0, 1, 34 + 5 * n);
-			RailEnter enter = rail.railEnter = Scenes.Make<RailEnter>("RailEnter", null, 0, 0.5f, 33.5f);
-			enter.spline = rail;
-			Collider c = enter.gameObject.AddComponent<Collider>();
-			c.isTrigger = true;
-			c.size = new Vector3(4, 2, 1);
+			rail.railEnter = Scenes.Trigger<RailEnter>("RailEnter", 33.5f, new Vector3(4, 2, 1), 0.5f);
+			rail.railEnter.spline = rail;
 			rail.bumpOffDirection = Scenes.Obj("BumpOff").transform;
 			rail.bumpOffDirection.Rotate(0, 90, 0);
 		});
