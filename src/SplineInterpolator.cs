@@ -4,8 +4,6 @@ public class SplineInterpolator : MonoBehaviour {
 	Vector3[] mPoints;
 	float[] mTimes;
 
-	OnEndCallback mOnEndCallback;
-	bool mRotations;
 	eWrapMode mWrapMode = eWrapMode.ONCE;
 
 	/// <summary>
@@ -17,8 +15,6 @@ public class SplineInterpolator : MonoBehaviour {
 	}
 
 	public void StartInterpolation(OnEndCallback endCallback, bool bRotations, eWrapMode mode) {
-		mOnEndCallback = endCallback;
-		mRotations = bRotations;
 		mWrapMode = mode;
 	}
 

@@ -41,7 +41,7 @@ namespace UnityEngine
 			if (building > 0) return;
 			List<GameObject> list = dormant;
 			dormant = new List<GameObject>();
-			foreach (GameObject go in list.Where(g => !g.asset)) foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>().ToArray()) Wake(b);
+			WakeAll(list.Where(g => !g.asset));
 		}
 		// The text the player types into the n-th GUI text field.
 		public static void Type(int n, string text) { typed[n] = text; }
@@ -116,6 +116,11 @@ namespace UnityEngine
 			starting.Add(b);
 		}
 
+		static void WakeAll(IEnumerable<GameObject> list)
+		{
+			foreach (GameObject go in list.ToArray()) foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>().ToArray()) Wake(b);
+		}
+
 		internal static void Activate(GameObject go, Action change)
 		{
 			MonoBehaviour[] all = go.GetComponentsInChildren<MonoBehaviour>(true);
@@ -178,7 +183,7 @@ namespace UnityEngine
 			}
 			if (position.HasValue) { copy.transform.position = position.Value; copy.transform.rotation = rotation; }
 			foreach (Transform t in All(copy.transform)) Created(t.gameObject);
-			if (building == 0) foreach (Transform t in All(copy.transform)) foreach (MonoBehaviour b in t.gameObject.components.OfType<MonoBehaviour>().ToArray()) Wake(b);
+			if (building == 0) WakeAll(All(copy.transform).Select(t => t.gameObject));
 			return copy;
 		}
 
