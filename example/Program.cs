@@ -33,9 +33,9 @@ static class Program
 		int pins = 0, strikes = 0;
 		while (!InGameHUD.instance.recapObj.activeSelf && Time.time < 120)
 		{
-			// The player tilts right before the fifth frame and back after it.
-			float z = BowlingBall.instance.transform.position.z;
-			Input.axes["Horizontal"] = z > 84 && z < 84.8f ? 1 : z > 96 && z < 96.8f ? -1 : 0;
+			// The player tilts right before the fifth frame and steers back to the middle after it.
+			Vector3 at = BowlingBall.instance.transform.position;
+			Input.axes["Horizontal"] = at.z > 84 && at.z < 84.4f ? 1 : at.z > 92 ? Mathf.Clamp(-at.x - BowlingBall.instance.rigidbody.velocity.x / 2, -1, 1) : 0;
 			Scenes.Run(Engine.frameStep);
 			// A frame that has been scored has removed its trigger.
 			for (int f = 0; f < Scenes.Frames; f++)

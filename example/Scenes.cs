@@ -22,6 +22,7 @@ public static class Scenes
 		});
 		Engine.Scene("MainMenu", MainMenu);
 		Engine.Scene("Level1", Level);
+		Engine.Scene("Level2", Level);
 	}
 
 	// Runs the game for some seconds, the physics before each frame.
@@ -306,7 +307,7 @@ public static class Scenes
 		end.highScoreAnim.specialObject = Engine.Prefab(panda.gameObject);
 	}
 
-	// Gravity and the ground for the ball, its trigger and collision messages, and the pins it knocks over.
+	// Gravity and the ground (the track, or a copter's hover plane under the ball) for the ball, its trigger and collision messages, and the pins it knocks over.
 	public static void Physics()
 	{
 		BowlingBall ball = BowlingBall.instance;
@@ -318,9 +319,12 @@ public static class Scenes
 		if (!body.isKinematic)
 		{
 			v.y -= Gravity * Time.deltaTime;
-			if (UnityEngine.Physics.Raycast(pos + Vector3.up, Vector3.down, out hit, Mathf.Infinity, 1 << 10) && pos.y + v.y * Time.deltaTime < hit.point.y + ball.ballRadius)
+			float ground = UnityEngine.Physics.Raycast(pos + Vector3.up, Vector3.down, out hit, Mathf.Infinity, 1 << 10) ? hit.point.y : -Mathf.Infinity;
+			foreach (BallHoverPlane plane in Object.FindObjectsOfType(typeof(BallHoverPlane)))
+				if (plane.transform.position.y < pos.y + 1) ground = Mathf.Max(ground, plane.transform.position.y);
+			if (pos.y + v.y * Time.deltaTime < ground + ball.ballRadius)
 			{
-				pos.y = hit.point.y + ball.ballRadius;
+				pos.y = ground + ball.ballRadius;
 				v.y = Mathf.Max(v.y, 0);
 				ball.transform.position = pos;
 			}

@@ -9,6 +9,8 @@ public class BowlingBall : MonoBehaviour {
 
 	public float steerSpeed = 8f;
 	public float rollSpeed = 12f;
+	public float steerAcceleration = 40f;
+	public float rollAcceleration = 12f;
 	public float jumpSpeed = 8f;
 	public float railExitSpeed = 10f;
 	public float groundTolerance = 0.1f;
@@ -95,15 +97,23 @@ public class BowlingBall : MonoBehaviour {
 		if(!ballActive) return;
 
 		Vector3 dir = InputControl.GetTiltDirectionInput();
-		if(!InputControl.IsTilt() && Input.touchCount > 0) {
-			dir.x = Mathf.Clamp((Input.GetTouch(0).position.x / Screen.width * 2 - 1) * InputControl.GetTouchDirectionInputModifier(), -1, 1);
+		// With touch chosen a phone steers by the touch alone: no finger, no steering.
+		bool phone = Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.Android;
+		if(!InputControl.IsTilt() && (phone || Input.touchCount > 0)) {
+			dir.x = Input.touchCount == 0 ? 0 : Mathf.Clamp((Input.GetTouch(0).position.x / Screen.width * 2 - 1) * InputControl.GetTouchDirectionInputModifier(), -1, 1);
 		}
 
-		// Rolls forward at least at roll speed; while slowed it is held at the slowed speed.
+		// Steering and rolling add to the velocity over time, so the pushes the ball is given carry it.
+		// Steering speeds the ball up to steer speed in its direction; it rolls up to roll speed, and while
+		// slowed it goes to the slowed speed.
 		Vector3 v = rigidbody.velocity;
-		v.x = dir.x * steerSpeed;
+		float steer = dir.x * steerSpeed, step = Mathf.Abs(dir.x) * steerAcceleration * Time.deltaTime;
+		if(dir.x > 0 ? v.x < steer : v.x > steer)
+			v.x += Mathf.Clamp(steer - v.x, -step, step);
 		float target = rollSpeed * speedFactor;
-		v.z = speedFactor < 1 ? target : Mathf.Max(v.z, target);
+		step = rollAcceleration * Time.deltaTime;
+		if(speedFactor < 1 || v.z < target)
+			v.z += Mathf.Clamp(target - v.z, -step, step);
 		rigidbody.velocity = v;
 	}
 }

@@ -26,7 +26,7 @@ public class RespawnManager : MonoBehaviour {
 		ScoreManager.instance.AddToScore(points, 3);
 		
 		foreach(RespawnArrayObject rao in respawnList) {
-			rao.OnRespawn();
+			if(rao) rao.OnRespawn();
 		}
 		
 	}

@@ -14,7 +14,7 @@ public override void PlayAnim() {
 }
 
 public override bool IsAnimPlaying(){
-    return animation.isPlaying;
+    return animatedObject.animation.isPlaying;
 }
 
 }

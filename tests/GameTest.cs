@@ -21,10 +21,10 @@ public abstract class GameTest
 	// What the physics sends when the ball enters or leaves c's trigger.
 	protected static void Send(Component c, string message) { c.SendMessage(message, BowlingBall.instance.collider); }
 
-	// Loads the level and runs it past the countdown, so the ball is live.
+	// Loads the level and runs it past the countdown, so the ball is live and up to speed.
 	protected static void StartLevel()
 	{
 		Engine.Load("Level1");
-		Scenes.Run(4.5f);
+		Scenes.Run(5);
 	}
 }

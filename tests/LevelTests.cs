@@ -49,7 +49,8 @@ public class LevelTests : GameTest
 			if (!music && (music = Playing("Music"))) log += "music ";
 		}
 		Assert.Equal("3 beep 2 beep 1 beep Go live go music ", log);
-		Assert.Equal(12, Ball.velocity.z);
+		// one frame of rolling, speeding up by 12 a second
+		Assert.Equal(12f / 30, Ball.velocity.z, 3);
 		// the countdown is watched from the start section's camera point
 		Near(new Vector3(0, 3, -6), camera);
 	}
@@ -91,8 +92,8 @@ public class LevelTests : GameTest
 		Play();
 		Input.axes["Horizontal"] = 1;
 		Scenes.Run(0.5f);
-		// steer speed 8 for half a second
-		Assert.Equal(4, Ball.transform.position.x, 2);
+		// up to steer speed 8 at 40 a second (0.2 s), then at 8 for the rest of half a second
+		Assert.Equal(10f / 3, Ball.transform.position.x, 2);
 		// the camera follows in LateUpdate, before the body moves this frame, at the offset the level placed it:
 		// the camera point (0, 3, -6) less the ball resting at 0.5
 		Near(Ball.transform.position - Ball.velocity * Engine.frameStep + new Vector3(0, 2.5f, -6), Camera.main.transform.position);
@@ -109,23 +110,25 @@ public class LevelTests : GameTest
 		Application.platform = RuntimePlatform.IPhonePlayer;
 		PlayerPrefs.SetFloat("inputcal", 2);
 		Input.acceleration = new Vector3(0, -0.25f, 0);
-		// the menu's settings panel reads the saved calibration; a tilt of 0.25 x 2 steers at half of 8
+		// the menu's settings panel reads the saved calibration; a tilt of 0.25 x 2 steers at half of 8, and half as quickly
 		Engine.Load("MainMenu");
 		Engine.Step();
 		Play();
 		Scenes.Run(0.5f);
-		Assert.Equal(2, Ball.transform.position.x, 2);
+		Assert.Equal(5f / 3, Ball.transform.position.x, 2);
 
 		PlayerPrefs.SetInt("useTiltControl", 1);
 		PlayerPrefs.SetFloat("tchInputcal", 0.5f);
-		Input.acceleration = Vector3.zero;
-		Input.touches = new[] { new Touch { position = new Vector2(Screen.width * 0.75f, 0) } };
-		// a touch at 3/4 of the width is 0.5 of full steer, times the touch calibration 0.5
+		// with touch chosen the phone's tilt is not read: no finger, no steering
 		Engine.Load("MainMenu");
 		Engine.Step();
 		Play();
 		Scenes.Run(0.5f);
-		Assert.Equal(1, Ball.transform.position.x, 2);
+		Assert.Equal(0, Ball.transform.position.x);
+		Input.touches = new[] { new Touch { position = new Vector2(Screen.width * 0.75f, 0) } };
+		// a touch at 3/4 of the width is 0.5 of full steer, times the touch calibration 0.5
+		Scenes.Run(0.5f);
+		Assert.Equal(5f / 6, Ball.transform.position.x, 2);
 	}
 
 	[Fact]
@@ -161,7 +164,7 @@ public class LevelTests : GameTest
 	{
 		Play();
 		Trigger<DeathTrigger>("Death", 5);
-		Scenes.Run(0.5f);
+		Scenes.Run(1);
 		Assert.False(Shown);
 		Assert.True(Ball.isKinematic);
 		Until(() => Shown);
@@ -169,9 +172,9 @@ public class LevelTests : GameTest
 		Near(new Vector3(0, 0.5f, 0), Ball.transform.position);
 		Near(new Vector3(0, 3, -6), Camera.main.transform.position);
 		Until(() => !Ball.isKinematic);
-		Scenes.Run(0.1f);
-		// roll speed 12 for 0.1 s
-		Assert.Equal(1.2f, Ball.transform.position.z, 2);
+		Scenes.Run(0.5f);
+		// from rest, speeding up by 12 a second for half a second
+		Assert.Equal(1.6f, Ball.transform.position.z, 2);
 	}
 
 	[Fact]
@@ -218,6 +221,30 @@ public class LevelTests : GameTest
 		Near(new Vector3(0, 0, 45), GameObject.Find("Barrel").transform.position);
 		Near(new Vector3(0, 0.5f, 40), Ball.transform.position);
 		Near(new Vector3(0, 3, 34), Camera.main.transform.position);
+	}
+
+	[Fact]
+	public void RespawnsLeaveOneTrollAndOnePanda()
+	{
+		Play();
+		Engine.Build(() =>
+		{
+			CaveTroll troll = Scenes.Make<CaveTroll>("CaveTroll", null, 0, 0, 30), trollPrefab = Scenes.Make<CaveTroll>("CaveTroll");
+			troll.gameObject.AddComponent<Animation>();
+			trollPrefab.gameObject.AddComponent<Animation>();
+			troll.respawnObject = trollPrefab.respawnObject = Engine.Prefab(trollPrefab.gameObject);
+			PandaThrow panda = Scenes.Make<PandaThrow>("Panda", null, 0, 0, 50), pandaPrefab = Scenes.Make<PandaThrow>("Panda");
+			panda.respawnObject = pandaPrefab.respawnObject = Engine.Prefab(pandaPrefab.gameObject);
+		});
+		// each respawn replaces them; the ones replaced are not called again
+		for (int i = 0; i < 3; i++)
+		{
+			Engine.Step();
+			RespawnManager.instance.OnRespawn();
+		}
+		Engine.Step();
+		Assert.Single(Object.FindObjectsOfType(typeof(CaveTroll)));
+		Assert.Single(Object.FindObjectsOfType(typeof(PandaThrow)));
 	}
 
 	[Fact]

@@ -122,7 +122,7 @@ public class MenuTests : GameTest
 		Assert.Equal("Level2", Find<Sprite>("Selected").transform.parent.name);
 		Assert.False(Find<UIRadioBtn>("Level1").Value);
 		Assert.False(Hidden("PlayButton"));
-		Assert.Null(GameObject.Find("CoinImage(Clone)"));
+		Assert.Null(GameObject.Find("Level2").GetComponentInChildren<SpriteText>());
 		Tap("Level1");
 		Assert.Equal("1", PlayerPrefs.GetString("levelGrpSelLevelGallery"));
 	}
@@ -156,7 +156,24 @@ public class MenuTests : GameTest
 		Assert.True(Hidden("UnlockButton"));
 		Assert.Equal("10", Text("Coins"));
 		Engine.Step();
-		Assert.Null(GameObject.Find("CoinImage(Clone)"));
+		// the cost badge is gone and the level plays
+		Assert.Null(GameObject.Find("Level2").GetComponentInChildren<SpriteText>());
+		Tap("PlayButton");
+		Scenes.Run(0.2f);
+		Assert.Equal("Level2", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void PlayOnALockedLevelLoadsNothing()
+	{
+		OpenMenu(30);
+		Tap("Level2");
+		Tap("PlayButton");
+		Scenes.Run(0.2f);
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Assert.True(Find<SpriteText>("Loading").IsHidden());
+		Assert.Equal(30, PlayerPrefs.GetInt("coins"));
+		Assert.False(PlayerPrefs.HasKey("Level2paidLevel"));
 	}
 
 	[Fact]

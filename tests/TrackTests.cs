@@ -175,9 +175,9 @@ public class TrackTests : GameTest
 	}
 
 	[Fact]
-	public void CopterPickupAddsAHoverPlaneUnderTheAttachmentRoot()
+	public void CopterPickupCarriesTheBallOnAHoverPlaneUnderTheAttachmentRoot()
 	{
-		Load();
+		StartLevel();
 		PickupCopter copter = null;
 		Engine.Build(() =>
 		{
@@ -187,20 +187,23 @@ public class TrackTests : GameTest
 			copter.respawnObject = Engine.Prefab(Scenes.Make<RespawnObject>("CopterRespawn").gameObject);
 		});
 		Send(copter, "OnTriggerEnter");
-		Engine.Run(1.5f);
+		Scenes.Run(1.5f);
 		Assert.True(copter == null);
 		Assert.Equal(GameObject.Find("Ceiling"), Find<RespawnObject>("CopterRespawn").param1);
 		BallHoverPlane plane = AttachmentRoot.instance.GetComponentInChildren<BallHoverPlane>();
 		// Risen to the ceiling (6) less the ball's diameter over the ground at 0.
 		Assert.Equal(5, plane.transform.position.y, 3);
-		Engine.Run(4);
+		Assert.Equal(5.5f, Ball.transform.position.y, 3);
+		// the plane is gone after its hover time of 5 s and the ball falls back to the track
+		Scenes.Run(4.5f);
 		Assert.Equal(0, AttachmentRoot.instance.transform.childCount);
+		Assert.Equal(0.5f, Ball.transform.position.y, 3);
 	}
 
 	[Fact]
-	public void SpeedUpPushesAndSlowdownHalvesSpeedOnlyInside()
+	public void ASidewaysPushCarriesTheBallAndSlowdownHalvesSpeedOnlyInside()
 	{
-		Load();
+		StartLevel();
 		OnPathSpeedUp push = null;
 		SectionSlowdown slow = null;
 		Engine.Build(() =>
@@ -209,13 +212,15 @@ public class TrackTests : GameTest
 			slow = Scenes.Make<SectionSlowdown>("Slowdown");
 		});
 		Send(push, "OnTriggerEnter");
-		Assert.Equal(15, Ball.rigidbody.velocity.x);
+		Scenes.Run(0.5f);
+		// pushed 15 to the side for half a second
+		Assert.Equal(7.5f, Ball.transform.position.x, 3);
 		Send(slow, "OnTriggerEnter");
-		Engine.Step();
-		Assert.Equal(6, Ball.rigidbody.velocity.z);
+		Scenes.Run(1);
+		Assert.Equal(6, Ball.rigidbody.velocity.z, 3);
 		Send(slow, "OnTriggerExit");
-		Engine.Step();
-		Assert.Equal(12, Ball.rigidbody.velocity.z);
+		Scenes.Run(1);
+		Assert.Equal(12, Ball.rigidbody.velocity.z, 3);
 	}
 
 	[Fact]
@@ -303,6 +308,27 @@ public class TrackTests : GameTest
 		Assert.True(ScoreManager.instance.lastPinSetScored);
 		Assert.Equal("510", Text("TotalNumber"));
 		Assert.Equal("5", Text("CreditsEarnedNumber"));
+	}
+
+	[Fact]
+	public void TheWildWestCharacterAnimatesBeforeTheRiseIsPlayedBack()
+	{
+		Load();
+		Engine.Build(() =>
+		{
+			WildWestEndLevelCharacter character = Scenes.Make<WildWestEndLevelCharacter>("WildWest");
+			character.animatedObject = Scenes.Obj("Model", character);
+			character.animatedObject.AddComponent<Animation>().AddState("Take 0", 2);
+			Find<EndOfTrack>("EndOfTrack").highScoreAnim.specialObject = Engine.Prefab(character.gameObject);
+		});
+		Finish();
+		AnimationState rise = Find<Animation>("HighScoreAnim")["rise"];
+		Assert.True(Find<Animation>("Model").isPlaying);
+		Assert.Equal(1, rise.speed);
+		Engine.Run(1);
+		Assert.False(Find<Animation>("Model").isPlaying);
+		Assert.Equal(-1, rise.speed);
+		Assert.True(Find<Animation>("HighScoreAnim").isPlaying);
 	}
 
 	[Fact]

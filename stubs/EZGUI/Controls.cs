@@ -1,4 +1,4 @@
-// Stand-in for the EZ GUI kit: controls, whose tap calls the input delegate and then methodToInvoke on scriptWithMethodToInvoke.
+// Stand-in for the EZ GUI kit: controls, whose tap (only with no collider or an active one) calls the input delegate and then methodToInvoke on scriptWithMethodToInvoke.
 using System.Linq;
 using UnityEngine;
 
@@ -25,7 +25,7 @@ public class AutoSpriteControlBase : SpriteBase, IUIObject
 	public void SetInputDelegate(EZInputDelegate del) { inputDelegate = del; }
 	public virtual void OnInput(ref POINTER_INFO ptr)
 	{
-		if (!controlIsEnabled || !gameObject.activeInHierarchy) return;
+		if (!controlIsEnabled || !gameObject.activeInHierarchy || (collider && !collider.active)) return;
 		if (inputDelegate != null) inputDelegate(ref ptr);
 		if (ptr.evt != POINTER_INFO.INPUT_EVENT.TAP) return;
 		Tapped();
