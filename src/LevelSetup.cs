@@ -6,7 +6,7 @@ public class LevelSetup : MonoBehaviour
 	public AudioClip music;
 	public GameObject backgroundCamera;
 	public bool fogOn = true;
-	public Color fogColor = new Color (127, 196, 228);
+	public Color fogColor = new Color (127 / 255f, 196 / 255f, 228 / 255f);
 	public float fogDensity = .1f;
 	public float nearClip = .3f;
 	public float farClip = 115f;

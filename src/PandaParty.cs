@@ -30,14 +30,14 @@ public override bool IsAnimPlaying(){
 private IEnumerator DoStartAnimation(){
 isAnimPlaying = true;
 
-yield return frameTime;
+yield return new WaitForSeconds(frameTime);
 
 SoundManager.PlaySoundFX(gameObject);
 
 for (int i = 1; i < animationMesh.Length; i++){
     animationMesh[i-1].gameObject.active = false;
 	animationMesh[i].gameObject.active = true;
-	yield return frameTime;
+	yield return new WaitForSeconds(frameTime);
 }
 
 yield return new WaitForSeconds(0.5f);
@@ -45,7 +45,7 @@ yield return new WaitForSeconds(0.5f);
 for (int i = animationMesh.Length - 2; i >= 0; i--){
    animationMesh[i+1].gameObject.active = false;
    animationMesh[i].gameObject.active = true;
-    yield return frameTime;
+    yield return new WaitForSeconds(frameTime);
 }
 
 animationMesh[1].gameObject.active = false;

@@ -27,6 +27,8 @@ public class PinSet : MonoBehaviour {
 	/// Static, so all pin sets share one count. Every PinSet's Start resets it to zero.
 	/// </summary>
 	public static int strikeCount;
+	
+	private bool scoring;
 
 	void Start() {
 		strikeCount =0;
@@ -44,7 +46,8 @@ public class PinSet : MonoBehaviour {
 		}
 	}
 	void OnTriggerExit(Collider collision) {
-		if (collision.gameObject == BowlingBall.instance.gameObject) {
+		if (collision.gameObject == BowlingBall.instance.gameObject && !scoring) {
+			scoring = true;
 			StartCoroutine(CheckPins());
 			// This is set as soon as the ball leaves, before scoring finishes.
 			SectionManager.currentSection = frameNumber+1;
@@ -82,7 +85,7 @@ public class PinSet : MonoBehaviour {
 		for(int i = 0; i < pins.Length; i++) {
 			pins[i].rigidbody.Sleep();	
 		}
-		// Removing the trigger keeps this frame from being scored twice.
+		// Removing the trigger keeps the ball's next pass from touching this frame.
 		Destroy( this.collider );
 		Instantiate(Resources.Load("SectionCollision"), this.transform.position, this.transform.rotation);
 	}

@@ -60,7 +60,7 @@ public class SplineDistribute : SplineController {
 				}
 			}
 			// now we have the total distance - so devide it
-			float pieceDist = distanceTotal/(itemCount-1);
+			float pieceDist = itemCount > 1 ? distanceTotal/(itemCount-1) : 0;
 			
 			for(int ii = 0; ii <= itemCount; ii++) {
 				Gizmos.color = gizmoColor;
@@ -105,7 +105,7 @@ public class SplineDistribute : SplineController {
 				}
 			}
 			// now we have the total distance - so devide it
-			float pieceDist = distanceTotal/(itemCount-1);
+			float pieceDist = itemCount > 1 ? distanceTotal/(itemCount-1) : 0;
 			
 			GameObject prevItem = null;
 			for(int ii = 0; ii < itemCount; ii++) {
