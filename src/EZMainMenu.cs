@@ -78,7 +78,7 @@ public class EZMainMenu : MonoBehaviour {
 			GRScoreInt coins = GRScoreInt.Get("coins");
 			if(coins == null)	coins = new GRScoreInt();
 			
-			coins.score += 100;
+			coins.score += Prefs.EMAIL_SUBSCRIPTION_COIN_BONUS;
 			coins.Save("coins");
 	
 			PlayerPrefs.SetInt("emailsubmit", 1);

@@ -66,7 +66,7 @@ public class PinSet : MonoBehaviour {
 				if( !pins[i].IsStanding())
 					pinDownCount++;
 			}
-			if(pinDownCount == 10) {
+			if(pinDownCount == PIN_COUNT) {
 				EffectBank.instance.PlayStrikeSound(ball.transform.position);
 				effect1.worldVelocity = ball.rigidbody.velocity;
 				effect2.worldVelocity = ball.rigidbody.velocity;

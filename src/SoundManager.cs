@@ -65,9 +65,9 @@ public class SoundManager : MonoBehaviour {
 		// Stored as 1 for on and 0 for off. Any value other than 1 reads back as off.
 		PlayerPrefs.SetInt(PREF_SOUND_EFFECTS, (on)? 1:0);
 		if( on ) {
-			soundfxValue = 1;
+			soundfxValue = SOUND_ON;
 		} else {
-			soundfxValue = 2;	
+			soundfxValue = SOUND_OFF;	
 		}
 	}
 	
