@@ -69,15 +69,15 @@ public class BallLoadPrefab : MonoBehaviour {
 	
 	
 		if(radio){
-			string s = (string)PlayerPrefs.GetString("ballprefab");
+			string s = PlayerPrefs.GetString("ballprefab");
 			if(s == prefabName){
 				radio.Value = true;
-				selectedBall.ball = (GameObject)ball;
+				selectedBall.ball = ball;
 			}else{
 			
 				if(s == string.Empty && prefabName == "Ball_red"){
 					radio.Value = true;
-					selectedBall.ball = (GameObject)ball;
+					selectedBall.ball = ball;
 				
 				}else{
 					radio.Value = false;
@@ -103,7 +103,7 @@ public class BallLoadPrefab : MonoBehaviour {
 	
 	public void UpdateSelected(){
 	
-		selectedBall.ball = (GameObject)ball;
+		selectedBall.ball = ball;
 		
 		if(coinLocked){
 			CoinLevelBuy.currentCoinCost = coinCost;

@@ -14,7 +14,7 @@ public class BallMesh : UnityEngine.MonoBehaviour
 					{
 						ballHighlight = (GameObject) Instantiate(ballHighlightPrefab);
 						var mp = (MatchPosition) ballHighlight.GetComponent("MatchPosition");
-						mp.targetTransform = transform.gameObject.transform;
+						mp.targetTransform = transform;
 						ballHighlight.transform.localScale = transform.localScale;
 					}
 

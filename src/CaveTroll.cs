@@ -45,7 +45,7 @@ public class CaveTroll : RespawnArrayObject {
 		
 		SoundManager.PlaySoundFX(this.gameObject);
 		
-		Vector3 upForce = Vector3.up * 2 * 1;
+		Vector3 upForce = Vector3.up * 2;
 		BowlingBall.instance.rigidbody.AddForce(forwardForce + upForce, ForceMode.VelocityChange);
 
 	}

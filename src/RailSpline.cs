@@ -120,8 +120,6 @@ public class RailSpline : SplineController {
 			computedDist = pointDist[closest] + addDist;	
 		}
 		
-		float railTime = computedDist/railDistance*Duration;
-		
-		return railTime;
+		return computedDist/railDistance*Duration;
 	}
 }

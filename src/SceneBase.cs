@@ -136,7 +136,7 @@ public void SetLevel(bool fogOn, Color fogColor, float fogDensity, Texture2D sky
 		public void PauseGame()
 			{
 				isPaused = true;
-				base.gameObject.BroadcastMessage("PauseGameBroadcast");
+				gameObject.BroadcastMessage("PauseGameBroadcast");
 				hudObject.BroadcastMessage("PauseGameBroadcast");
 				Time.timeScale = 0;
 				PlayMusic(false);
@@ -147,7 +147,7 @@ public void SetLevel(bool fogOn, Color fogColor, float fogDensity, Texture2D sky
 				isPaused = false;
 				Time.timeScale = 1;	
 				PlayMusic(true);
-				base.gameObject.BroadcastMessage("ResumeGameBroadcast");
+				gameObject.BroadcastMessage("ResumeGameBroadcast");
 				hudObject.BroadcastMessage("ResumeGameBroadcast");			
 			}
 	

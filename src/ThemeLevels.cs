@@ -47,7 +47,7 @@ public class ThemeLevels : MonoBehaviour {
 		}
 		
 		// Truncated, not rounded; 7 of 12 stars shows 58%.
-		int percent = (int)((float)(starCount/totalStars) * 100.0f);
+		int percent = (int)(starCount/totalStars * 100.0f);
 		percentText.Text = percent + "%";
 	}
 }

@@ -20,7 +20,7 @@ public class WaterTrigger : MonoBehaviour {
 		Vector3 pos = BowlingBall.instance.transform.position;
 		// Half the collider height is added to the transform's y, which gives the top of the water
 		// volume when the transform sits at its vertical centre.
-		pos.y = transform.position.y + transform.gameObject.collider.bounds.size.y / 2.0f;
+		pos.y = transform.position.y + collider.bounds.size.y / 2.0f;
 		GameObject splash = Instantiate( EffectBank.instance.waterSplashPrefab, pos, Quaternion.identity ) as GameObject;
 		SoundManager.PlaySoundFX(splash);
 		
