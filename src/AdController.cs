@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class AdController : UnityEngine.MonoBehaviour
+public class AdController : MonoBehaviour
 {
 		public static void ShowAd()
 			{

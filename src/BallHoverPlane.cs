@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-public class BallHoverPlane : UnityEngine.MonoBehaviour
+public class BallHoverPlane : MonoBehaviour
 {
 			public float hoverTime = 5.0f;
 			private bool placeOnTerrain = true;

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class BallMesh : UnityEngine.MonoBehaviour
+public class BallMesh : MonoBehaviour
 	{
 
 		public GameObject ballHighlightPrefab;
@@ -29,7 +29,7 @@ public class BallMesh : UnityEngine.MonoBehaviour
 					}
 			}
 		
-		public void SetHighlightScale(UnityEngine.Vector3 scale)
+		public void SetHighlightScale(Vector3 scale)
 			{
 				if(ballHighlight)
 					{

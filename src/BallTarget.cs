@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class BallTarget : UnityEngine.MonoBehaviour
+public class BallTarget : MonoBehaviour
 	{
 	
 		public Transform ball;

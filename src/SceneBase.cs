@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-public class SceneBase : UnityEngine.MonoBehaviour
+public class SceneBase : MonoBehaviour
 {
 		public static SceneBase instance;
 		public Renderer skyboxObject;
