@@ -143,9 +143,9 @@ public class BallLoadPrefab : MonoBehaviour {
 		c.a = 0.35f;
 		bm.renderer.material.color = c;
 		
-		SpriteText[] trans;
-		trans = gameObject.GetComponentsInChildren<SpriteText>();
-			foreach(SpriteText t in trans){
+		SpriteText[] texts;
+		texts = gameObject.GetComponentsInChildren<SpriteText>();
+			foreach(SpriteText t in texts){
 				if(t.gameObject != gameObject){
 					t.Hide(true);
 				}
@@ -165,8 +165,8 @@ public class BallLoadPrefab : MonoBehaviour {
 	public void Unlocked(){
 	
 		Destroy(coinSprite);
-		SpriteText[] trans = gameObject.GetComponentsInChildren<SpriteText>();
-			foreach(SpriteText t in trans){
+		SpriteText[] texts = gameObject.GetComponentsInChildren<SpriteText>();
+			foreach(SpriteText t in texts){
 				if(t.gameObject != gameObject){
 					t.Hide(false);
 				}

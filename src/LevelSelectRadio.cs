@@ -71,9 +71,9 @@ public class LevelSelectRadio : MonoBehaviour {
 			if (coinCost > 0)
 			{
 				// see if this one is paid for already..
-				int	coinsOn = PlayerPrefs.GetInt(gameObject.name + "paidLevel");
+				int	paid = PlayerPrefs.GetInt(gameObject.name + "paidLevel");
 				
-				if (coinsOn == 0)
+				if (paid == 0)
 				{
 					coinLocked = true;
 					StartCoroutine(CoinRadio());
